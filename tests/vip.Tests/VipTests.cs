@@ -9,9 +9,8 @@ namespace vip.Tests
     /// </summary>
     public class VipTests
     {
-        private static VideoInformation Find(string name, string title)
+        private static VideoInformation Find(string title)
         {
-            VideosPars.Instance.ParsVideos(name);
             return VideosPars.Instance.Videos.Single(v => v.Title == title);
         }
 
@@ -28,17 +27,18 @@ namespace vip.Tests
         [Fact]
         public void ParseVideoListsMovieSeriesAndOwnPageLinks()
         {
-            VideoInformation movie = Find("星际", "星际穿越");
+            VideosPars.Instance.ParsVideos("星际");
+            VideoInformation movie = Find("星际穿越");
             movie.ParseVideo();
             Assert.Equal("http://p.360kan.com/1.jpg", movie.PictureUrl);
             Assert.Equal(new Dictionary<string, string> { { "电影", "http://v.360kan.com/m/1.html" } }, movie.Video);
 
-            VideoInformation series = Find("星际", "星际迷航");
+            VideoInformation series = Find("星际迷航");
             series.ParseVideo();
             Assert.Equal(new[] { "第1集 http://v.360kan.com/tv/2-1.html", "第2集 http://v.360kan.com/tv/2-2.html" },
                 series.Video.Select(e => e.Key + " " + e.Value));
 
-            VideoInformation ownPage = Find("星际", "星际大冒险");
+            VideoInformation ownPage = Find("星际大冒险");
             ownPage.ParseVideo();
             Assert.Equal(new[] { "第1期 启航 http://v.360kan.com/va/3-1.html", "第2期 登陆 http://v.360kan.com/va/3-2.html" },
                 ownPage.Video.Select(e => e.Key + " " + e.Value));
