@@ -71,9 +71,9 @@ namespace vip
                     WebClient client = new WebClient();
                     Stream stream = client.OpenRead(url);
                     StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8"));
-                    String readToEnd123 = sr.ReadToEnd();
+                    String pageSource = sr.ReadToEnd();
                     stream.Close();
-                    foreach (Match m in Regex.Matches(Regex.Matches(readToEnd123, "全部剧集\" data-site[\\s\\S]+?猜你喜欢")[0].Value, "<li  title='[\\s\\S]+?</span></p></div></a></li>"))
+                    foreach (Match m in Regex.Matches(Regex.Matches(pageSource, "全部剧集\" data-site[\\s\\S]+?猜你喜欢")[0].Value, "<li  title='[\\s\\S]+?</span></p></div></a></li>"))
                     {
                         MatchCollection VideoUrl = Regex.Matches(m.ToString(), "(?<=href=')(\\S*)(?=' data-daochu=)");
                         MatchCollection VideoTitle = Regex.Matches(m.ToString(), "(?<=title=')([\\s\\S]+?)(?=' class='w-newfigure)");

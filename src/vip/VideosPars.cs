@@ -43,9 +43,9 @@ namespace vip
             WebClient client = new WebClient();
             Stream stream = client.OpenRead(sourceUrl);
             StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8"));
-            String readToEnd123 = sr.ReadToEnd();
+            String pageSource = sr.ReadToEnd();
             stream.Close();
-            MatchCollection matchs1 = Regex.Matches(readToEnd123, "\\\"hidstat=[\\s\\S]+?((立即播放)|(暂无播放资源)|(\"></div></div></div></div>)|(</textarea><div class=\"b-series-number-container g-clear)|(</a></div></div></div></div>))");
+            MatchCollection matchs1 = Regex.Matches(pageSource, "\\\"hidstat=[\\s\\S]+?((立即播放)|(暂无播放资源)|(\"></div></div></div></div>)|(</textarea><div class=\"b-series-number-container g-clear)|(</a></div></div></div></div>))");
             foreach (Match match in matchs1)
             {
                 if (!match.ToString().Contains("暂无播放资源") && !match.ToString().Contains("\"></div></div></div></div>"))
