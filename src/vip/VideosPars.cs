@@ -45,14 +45,14 @@ namespace vip
             StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8"));
             String pageSource = sr.ReadToEnd();
             stream.Close();
-            MatchCollection matchs1 = Regex.Matches(pageSource, "\\\"hidstat=[\\s\\S]+?((立即播放)|(暂无播放资源)|(\"></div></div></div></div>)|(</textarea><div class=\"b-series-number-container g-clear)|(</a></div></div></div></div>))");
-            foreach (Match match in matchs1)
+            MatchCollection showMatches = Regex.Matches(pageSource, "\\\"hidstat=[\\s\\S]+?((立即播放)|(暂无播放资源)|(\"></div></div></div></div>)|(</textarea><div class=\"b-series-number-container g-clear)|(</a></div></div></div></div>))");
+            foreach (Match match in showMatches)
             {
                 if (!match.ToString().Contains("暂无播放资源") && !match.ToString().Contains("\"></div></div></div></div>"))
                 {
-                    MatchCollection matchs = Regex.Matches(match.ToString(), "(?<=js-playicon\" title=\")([\\s\\S]+?)(?=\" data-logger='ctype=detail)");//匹配影视名称
-                    MatchCollection matchs0 = Regex.Matches(match.ToString(), "(?<=playtype\">\\S)(\\S*)(?=\\S</span>)");//匹配影视类型
-                    videos.Add(new VideoInformation(match.ToString(), matchs[0].ToString(),matchs0[0].ToString()));
+                    MatchCollection titleMatches = Regex.Matches(match.ToString(), "(?<=js-playicon\" title=\")([\\s\\S]+?)(?=\" data-logger='ctype=detail)");//匹配影视名称
+                    MatchCollection typeMatches = Regex.Matches(match.ToString(), "(?<=playtype\">\\S)(\\S*)(?=\\S</span>)");//匹配影视类型
+                    videos.Add(new VideoInformation(match.ToString(), titleMatches[0].ToString(),typeMatches[0].ToString()));
                 }
      
             }
